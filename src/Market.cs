@@ -29,6 +29,7 @@ public class Market: IMarket
 
 	public void RestorePurchases()
 	{
-
+		// There is no store to ask, so the restore finishes at once with nothing restored.
+		CouchGameManager.Instance.RestoreFinished("No purchases were restored.");
 	}
 }

@@ -1,0 +1,7 @@
+public class CreditsScreen : CouchGameScreen
+{
+	public void HandleClose()
+	{
+		CouchGameManager.Instance.CloseCredits();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Something the player's couch meets on the slope.
+/// </summary>
+public interface IPlayerObstacle
+{
+}

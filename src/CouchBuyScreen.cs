@@ -304,6 +304,7 @@ public class CouchBuyScreen : CouchGameScreen
 		}
 		else
 		{
+			CouchGameManager.Instance.CoolDownComplete -= HandleCoolDownComplete;
 			MessageManager.Instance.ClearMessages -= HandleClearMessages;
 			MessageManager.Instance.Message -= HandleMessage;
 			startArea.collider.enabled = false;

@@ -305,7 +305,7 @@ public class CouchGameMain : MonoBehaviour {
 		playerCouch.transform.localScale = Vector3.one;
 		playerCouch.transform.localPosition = START_POSITION;
 		playerCouch.girlSurface = girlSurface.transform;
-		playerCouch.GetComponent<PlayerCouch>().EnablePhysics();
+		playerCouch.EnablePhysics();
 		
 		buyScreen.Enable(false);
 		

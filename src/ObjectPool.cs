@@ -37,8 +37,7 @@ public class ObjectPool<T> where T:class, new()
 	{
 		get
 		{
-			IPlayerObstacle template = m_objectTemplate.GetComponent<PlayerObstacleBase>();
-			return template;
+			return m_objectTemplate.GetComponent<PlayerObstacleBase>();
 		}
 	}
 

@@ -261,7 +261,7 @@ public class CouchBuyScreen : CouchGameScreen
 		{
 			ShowReadyToStart();
 		}
-		CouchGameManager.Instance.DecrementCoolDown(300f);
+		CouchGameManager.Instance.DecrementCoolDown(CouchGameManager.COOL_DOWN_SECONDS);
 
 		yield return null;
 	}
